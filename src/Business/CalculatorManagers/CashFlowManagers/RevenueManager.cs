@@ -1,5 +1,4 @@
 using Solelkalkylen.Business.Extensions;
-using Solelkalkylen.Data;
 using Solelkalkylen.Models;
 using Solelkalkylen.Models.CashFlows;
 using System;
