@@ -1,6 +1,8 @@
 using System.Web;
 using System.Web.Http;
 
+[assembly: log4net.Config.XmlConfigurator]
+
 namespace Solelkalkylen
 {
     public class WebApiApplication : HttpApplication
