@@ -39,18 +39,30 @@ namespace Solelkalkylen.Tests
         {
             var values = Cases.Simple();
             values.UserValues.AdvancedAssumptions.EconomicLifespan = 30;
-            values.HiddenValues.InverterSwaps = 1;
+            values.HiddenValues.InverterSwaps = 2;
             values.HiddenValues.InverterCost = 3000;
             values.HiddenValues.InvestmentAidCeiling = 1500;
+            values.HiddenValues.AnnualFixedOperatingCost = 100;
 
-            var investments = new CashFlowManager(values).FillCashFlows().InvestmentPresentValues.InvestmentValues;
+            var cashFlows = new CashFlowManager(values).FillCashFlows();
+            var investments = cashFlows.InvestmentPresentValues.InvestmentValues;
 
             Assert.Equal(-10000, investments[0].InvestmentWithoutAid);
             Assert.Equal(-8500, investments[0].InvestmentWithInvestmentAid);
             Assert.Equal(0, investments[14].InvestmentWithoutAid);
             Assert.Equal(-3000, investments[15].InvestmentWithoutAid);
             Assert.Equal(-3000, investments[15].InvestmentWithInvestmentAid);
+            Assert.Equal(0, investments[16].InvestmentWithoutAid);
+            Assert.Equal(0, investments[16].InvestmentWithInvestmentAid);
             Assert.Equal(0, investments[30].InvestmentWithoutAid);
+
+            // The nominal cash flow swaps in the same years, and has operating costs from year one.
+            var investmentCashFlow = cashFlows.InvestmentCashFlow.InvestmentValues;
+            Assert.Equal(-3000, investmentCashFlow[15].InvestmentWithoutAid);
+            Assert.Equal(0, investmentCashFlow[16].InvestmentWithoutAid);
+            Assert.Equal(0, investmentCashFlow[16].InvestmentWithInvestmentAid);
+            Assert.Equal(0, investmentCashFlow[0].AnnualCosts);
+            Assert.Equal(-100, investmentCashFlow[1].AnnualCosts);
         }
 
         [Fact]

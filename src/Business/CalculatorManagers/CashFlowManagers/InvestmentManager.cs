@@ -55,6 +55,7 @@ namespace Solelkalkylen.Business.CalculatorManagers.CashFlowManagers
                 {
                     if (year / _calculatorValues.HiddenValues.InverterLifespan <= _calculatorValues.HiddenValues.InverterSwaps
                         && year < _calculatorValues.UserValues.AdvancedAssumptions.EconomicLifespan
+                        && year % _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 0
                         && (!(year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() != 1 && year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() != 2) || year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 3) )
                     {
                         double investment = (-(_calculatorValues.HiddenValues.InverterCost * _calculatorValues.HiddenValues.InstalledEffect)) / Math.Pow(1 + _calculatorValues.UserValues.Presuppositions.Interest, year);
@@ -102,6 +103,7 @@ namespace Solelkalkylen.Business.CalculatorManagers.CashFlowManagers
                 {
                     if (year / _calculatorValues.HiddenValues.InverterLifespan <= _calculatorValues.HiddenValues.InverterSwaps
                         && year < _calculatorValues.UserValues.AdvancedAssumptions.EconomicLifespan 
+                        && year % _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 0
                         && (!(year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() != 1 && year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() != 2) || year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 3) )
                     {                        
                         double investment = (-(_calculatorValues.HiddenValues.InverterCost * _calculatorValues.HiddenValues.InstalledEffect)) / Math.Pow(1 + _calculatorValues.UserValues.Presuppositions.Interest, year);
@@ -178,6 +180,7 @@ namespace Solelkalkylen.Business.CalculatorManagers.CashFlowManagers
                     double investment;
                     if (year / _calculatorValues.HiddenValues.InverterLifespan <= _calculatorValues.HiddenValues.InverterSwaps
                         && year < _calculatorValues.UserValues.AdvancedAssumptions.EconomicLifespan 
+                        && year % _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 0
                         && (!(year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() != 1 && year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() != 2) || year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 3))
                     {
                         investment = -(_calculatorValues.HiddenValues.InverterCost * _calculatorValues.HiddenValues.InstalledEffect);
@@ -216,6 +219,7 @@ namespace Solelkalkylen.Business.CalculatorManagers.CashFlowManagers
                     double investment;
                     if (year / _calculatorValues.HiddenValues.InverterLifespan <= _calculatorValues.HiddenValues.InverterSwaps
                         && year < _calculatorValues.UserValues.AdvancedAssumptions.EconomicLifespan 
+                        && year % _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 0
                         && (!(year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() != 1 && year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() != 2) || year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 3))
                     {
                         investment = -(_calculatorValues.HiddenValues.InverterCost * _calculatorValues.HiddenValues.InstalledEffect);
@@ -244,7 +248,7 @@ namespace Solelkalkylen.Business.CalculatorManagers.CashFlowManagers
         {
             try
             {
-                if (year <= _calculatorValues.UserValues.AdvancedAssumptions.EconomicLifespan)
+                if (year > 0 && year <= _calculatorValues.UserValues.AdvancedAssumptions.EconomicLifespan)
                 {
                     investmentCashFlow.AnnualCosts = (-(_calculatorValues.HiddenValues.AnnualFixedOperatingCost + _calculatorValues.HiddenValues.AnnualVariableOperatingCosts));
                 }
