@@ -74,9 +74,11 @@ namespace Solelkalkylen.Tests
             values.HiddenValues.TaxReduction = 0.6;
             values.HiddenValues.TaxReductionCeiling = 500;
 
-            var revenues = new CashFlowManager(values).FillCashFlows().RevenuePresentValues.RevenueValues;
+            var cashFlows = new CashFlowManager(values).FillCashFlows();
+            var revenues = cashFlows.RevenuePresentValues.RevenueValues;
             Assert.Equal(500, revenues[1].TaxReduction);
             Assert.Equal(0, revenues[6].TaxReduction);
+            Assert.Equal(500, cashFlows.RevenueCashFlow.RevenueValues[1].TaxReduction);
 
             values.HiddenValues.TaxReductionCeiling = 18000;
             revenues = new CashFlowManager(values).FillCashFlows().RevenuePresentValues.RevenueValues;

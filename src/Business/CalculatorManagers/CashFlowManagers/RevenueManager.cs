@@ -167,7 +167,7 @@ namespace Solelkalkylen.Business.CalculatorManagers.CashFlowManagers
                         * (1 - _calculatorValues.UserValues.Presuppositions.AmountOwnUse)
                         * _calculatorValues.HiddenValues.TaxReduction > _calculatorValues.HiddenValues.TaxReductionCeiling)
                     {
-                        taxReduction = 18000 / Math.Pow(1 + _calculatorValues.UserValues.Presuppositions.Interest, year);
+                        taxReduction = _calculatorValues.HiddenValues.TaxReductionCeiling;
                     }
                     else
                     {
