@@ -66,6 +66,21 @@ namespace Solelkalkylen.Tests
         }
 
         [Fact]
+        public void ProductionCost_SubtractsTheScrapValueDiscountedOnce()
+        {
+            // One year at 25 % interest: 800 kWh and 2 000 kr residual value (1 600 kr) in present value.
+            var values = Cases.Simple();
+            values.UserValues.Presuppositions.Interest = 0.25;
+            values.UserValues.AdvancedAssumptions.EconomicLifespan = 1;
+            values.HiddenValues.ResidualValue = 2000;
+
+            var productionCost = new CalculationManager(values).DoCalculate().EstimatedProductionCost;
+
+            Assert.Equal((10000 - 1600 - 1600) / 800.0, productionCost.EstimatedProductionCostWithoutAid, 6);
+            Assert.Equal((8000 - 1600 - 1600) / 800.0, productionCost.EstimatedProductionCostWithInvestmentAid, 6);
+        }
+
+        [Fact]
         public void TaxReduction_IsCappedAtTheCeilingAndEndsAfterItsYears()
         {
             var values = Cases.Simple();

@@ -97,7 +97,7 @@ namespace Solelkalkylen.Business.CalculatorManagers
                 var discountFromPresentValue = Math.Pow(1 + _calculatorValues.UserValues.Presuppositions.Interest, _calculatorValues.UserValues.AdvancedAssumptions.EconomicLifespan);
                 var presentValueScrapValue = ((_calculatorValues.HiddenValues.ResidualValue - _calculatorValues.HiddenValues.DemolitionCost) / discountFromPresentValue) / _calculatorValues.HiddenValues.InstalledEffect;
 
-                var productionCost = (operatingCost + presentValueMaintenanceCostAnnuity - presentValueScrapValue / discountFromPresentValue)
+                var productionCost = (operatingCost + presentValueMaintenanceCostAnnuity - presentValueScrapValue)
                             / (_cashFlow.EnergyProduction.EnergyPresentValueSum / _calculatorValues.HiddenValues.InstalledEffect);
                 return productionCost;
             }
