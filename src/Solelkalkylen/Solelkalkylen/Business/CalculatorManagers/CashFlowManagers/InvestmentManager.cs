@@ -56,7 +56,7 @@ namespace Solelkalkylen.Business.CalculatorManagers.CashFlowManagers
                     if (year / _calculatorValues.HiddenValues.InverterLifespan <= _calculatorValues.HiddenValues.InverterSwaps
                         && year < _calculatorValues.UserValues.AdvancedAssumptions.EconomicLifespan
                         && year % _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 0
-                        && (!(year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() != 1 && year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() != 2) || year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 3) )
+                        && (year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 1 || year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 2 || year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 3) )
                     {
                         double investment = (-(_calculatorValues.HiddenValues.InverterCost * _calculatorValues.HiddenValues.InstalledEffect)) / Math.Pow(1 + _calculatorValues.UserValues.Presuppositions.Interest, year);
                         investmentValue = investment.ToInt();
@@ -104,7 +104,7 @@ namespace Solelkalkylen.Business.CalculatorManagers.CashFlowManagers
                     if (year / _calculatorValues.HiddenValues.InverterLifespan <= _calculatorValues.HiddenValues.InverterSwaps
                         && year < _calculatorValues.UserValues.AdvancedAssumptions.EconomicLifespan 
                         && year % _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 0
-                        && (!(year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() != 1 && year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() != 2) || year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 3) )
+                        && (year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 1 || year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 2 || year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 3) )
                     {                        
                         double investment = (-(_calculatorValues.HiddenValues.InverterCost * _calculatorValues.HiddenValues.InstalledEffect)) / Math.Pow(1 + _calculatorValues.UserValues.Presuppositions.Interest, year);
                         investmentValue = investment.ToInt();
@@ -181,7 +181,7 @@ namespace Solelkalkylen.Business.CalculatorManagers.CashFlowManagers
                     if (year / _calculatorValues.HiddenValues.InverterLifespan <= _calculatorValues.HiddenValues.InverterSwaps
                         && year < _calculatorValues.UserValues.AdvancedAssumptions.EconomicLifespan 
                         && year % _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 0
-                        && (!(year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() != 1 && year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() != 2) || year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 3))
+                        && (year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 1 || year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 2 || year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 3))
                     {
                         investment = -(_calculatorValues.HiddenValues.InverterCost * _calculatorValues.HiddenValues.InstalledEffect);
                     }
@@ -220,7 +220,7 @@ namespace Solelkalkylen.Business.CalculatorManagers.CashFlowManagers
                     if (year / _calculatorValues.HiddenValues.InverterLifespan <= _calculatorValues.HiddenValues.InverterSwaps
                         && year < _calculatorValues.UserValues.AdvancedAssumptions.EconomicLifespan 
                         && year % _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 0
-                        && (!(year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() != 1 && year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() != 2) || year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 3))
+                        && (year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 1 || year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 2 || year / _calculatorValues.HiddenValues.InverterLifespan.ToInt() == 3))
                     {
                         investment = -(_calculatorValues.HiddenValues.InverterCost * _calculatorValues.HiddenValues.InstalledEffect);
                     }
