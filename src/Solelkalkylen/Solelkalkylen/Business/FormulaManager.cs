@@ -14,8 +14,6 @@ namespace Solelkalkylen.Business
         {
             try
             {
-                double pmt = 1;
-
                 if (interest.Equals(0))
                 {
                     return -fv - annualCost * economicLifespan;
@@ -25,7 +23,7 @@ namespace Solelkalkylen.Business
                 {
                     double powTerm = 1 + interest;
                     double pow = Math.Pow(powTerm, economicLifespan);
-                    return -(fv + annualCost * pmt * ((pow - 1) / interest)) / pow;
+                    return -(fv + annualCost * ((pow - 1) / interest)) / pow;
                 }
             }
             catch (Exception e)
